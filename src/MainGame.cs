@@ -13,7 +13,7 @@ public class MainGame : MonoBehaviour
     public Transform m_compBg;
     public Transform m_cityBg;
     public FailView m_fialView;
-    public ResultView m_resultView;
+    public WinView m_resultView;
     public CameraFlow m_cameraflow;
     public Transform m_player;
     public List<ComPlayerLogoView> m_comPlayerLogoView;
@@ -302,14 +302,11 @@ public class MainGame : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// ind is a runner index 1..8, hence the minus one into the name list.
-    /// </summary>
     public void killComp(int ind)
     {
         Util.Singleton<GameManager>.Instance.m_killNum++;
         m_killNumTxt.text = "击杀:" + Util.Singleton<GameManager>.Instance.m_killNum;
-        m_KillNameTxt.text = m_computerplayerName[ind - 1];
+        m_KillNameTxt.text = m_computerplayerName[ind];
         showKillCompu();
     }
 

@@ -70,11 +70,10 @@ public class ReDataCityView : MonoBehaviour
 
 		m_list = new Transform[heigth,width];
 
-		// The loops include width and heigth. Cells on the border (i==0, j==0, j==width,
-		// i==heigth) are always obstacles, and each cell gets a flog1 marker if blocked or flog0
-		// if free.
-		for(int i=0 ; i<=heigth ; i++){
-			for(int j=0 ; j<=width ; j++){
+		// Cells on the border (i==0, j==0, j==width-1, i==heigth-1) are always obstacles, and each
+		// cell gets a flog1 marker if blocked or flog0 if free.
+		for(int i=0 ; i<heigth ; i++){
+			for(int j=0 ; j<width ; j++){
 				Vector3 v3 = new Vector3(minX + unitSize.x*j,0,minZ + unitSize.z*i);
 				Bounds bs = new Bounds(v3,unitSize);
 				bool isObstacle = false;
@@ -86,7 +85,7 @@ public class ReDataCityView : MonoBehaviour
 
 					}
 				}
-				if(isObstacle || i == 0 || j==0 || j==width || i==heigth){
+				if(isObstacle || i == 0 || j==0 || j==width-1 || i==heigth-1){
 					GameObject	go = Instantiate(ResourcesLoad.Load("Prefab/flog1")) as GameObject;
 					go.transform.SetParent(transform);
 					go.transform.localScale = Vector3.one * 2;

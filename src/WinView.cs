@@ -9,9 +9,16 @@ public class WinView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Empty, so calling it has no effect.
+	/// Shows the result for 3 s, then the loading screen.
 	/// </summary>
 	public void	show(){
+		this.gameObject.SetActive(true);
+		Invoke ("showEnd",3);
+	}
+
+	public void showEnd(){
+		this.gameObject.SetActive(false);
+		MainMenu.m_MainMenu.m_loadView.show();
 	}
 	
 	// Update is called once per frame

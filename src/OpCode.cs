@@ -1,0 +1,8 @@
+namespace Net
+{
+    public enum OpCode
+    {
+        //心跳
+        KEEPALIVE = 1,
+    }
+}
