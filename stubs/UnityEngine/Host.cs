@@ -42,12 +42,17 @@ namespace UnityEngine
             Time.time = (float)s_time;
             Time.deltaTime = seconds;
             Time.frameCount++;
-            foreach (MonoBehaviour b in Live<MonoBehaviour>())
+            // Objects made by a Start get theirs in the same frame.
+            for (bool started = true; started;)
             {
-                if (!b.m_started && b.gameObject.activeInHierarchy)
+                started = false;
+                foreach (MonoBehaviour b in Live<MonoBehaviour>())
                 {
-                    b.m_started = true;
-                    Send(b, "Start");
+                    if (!b.m_started && !b.m_destroyed && b.gameObject.activeInHierarchy)
+                    {
+                        b.m_started = started = true;
+                        Send(b, "Start");
+                    }
                 }
             }
             SendStarted("FixedUpdate");
