@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -35,6 +36,13 @@ public static class Program
     private static bool Do(Scene s, string command, string args)
     {
         string[] a = args.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        // A button can be pressed only while its view is up.
+        bool menuUp = s.menu.gameObject.activeSelf && !s.loading.gameObject.activeSelf;
+        if (!menuUp && "left right rand name sys play".Split(' ').Contains(command) || command == "swipe" && !s.game.gameObject.activeSelf)
+        {
+            Console.WriteLine("(that button is not on the screen)");
+            return true;
+        }
         switch (command)
         {
             case "left": s.menu.clickChangeLeft(); break;
@@ -110,7 +118,7 @@ public static class Program
                 screen += "\n[result] catches " + g.m_catchNum[0];
         }
         if (s.loading.gameObject.activeSelf)
-            screen += "[loading]";
-        return screen;
+            screen += "\n[loading]";
+        return screen.Trim();
     }
 }

@@ -89,9 +89,11 @@ public class MenuTests
         s.menu.clickChangeRight();
         User.BestScore = 12;
         s.nameField.onEndEdit.Invoke("Zed");
+        User.SoundState = false;
         Util.Singleton<GameManager>.Instance.OnPause();
 
-        s = Start.Fresh(keepProfile: true);
+        string log = Start.Log(() => s = Start.Fresh(keepProfile: true));
+        Assert.DoesNotContain("[music]", log);
         Assert.Equal("Zed", s.menu.m_nameTxt.text);
         Assert.Equal("最佳成绩：12", s.menu.m_bestScore.text);
         Assert.Equal(AppConst.g_colors[3], s.menu.m_nameTxt.color);
