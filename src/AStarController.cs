@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class AStarController
 {
+    private static readonly int[] m_stepX = { 1, -1, 0, 0 };
+    private static readonly int[] m_stepZ = { 0, 0, 1, -1 };
     private AStarMAP m_map;
 
     public AStarController(AStarMAP map)
@@ -52,12 +54,10 @@ public class AStarController
                 return path;
             }
             closed[node.posX, node.posZ] = true;
-            int[] dx = { 1, -1, 0, 0 };
-            int[] dz = { 0, 0, 1, -1 };
             for (int i = 0; i < 4; i++)
             {
-                int x = node.posX + dx[i];
-                int z = node.posZ + dz[i];
+                int x = node.posX + m_stepX[i];
+                int z = node.posZ + m_stepZ[i];
                 if (x < 0 || z < 0 || x >= m_map.m_width || z >= m_map.m_height)
                 {
                     continue;

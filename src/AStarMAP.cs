@@ -9,7 +9,6 @@ public class AStarMAP
     public int m_width;
     public int m_height;
     public Vector3 m_start;
-    public Vector3 m_size;
     public Vector3 m_unitSize;
     public AStarNode[,] m_nodes;
 
@@ -18,7 +17,6 @@ public class AStarMAP
         m_width = width;
         m_height = height;
         m_start = start;
-        m_size = size;
         m_unitSize = unitSize;
         m_nodes = new AStarNode[width, height];
     }

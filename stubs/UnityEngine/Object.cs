@@ -175,7 +175,6 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
-        public Transform parent => m_parent;
         public int childCount => m_children.Count;
 
         public Vector3 position
