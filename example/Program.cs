@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    private const string Usage = "commands: left | right | rand | name TEXT | sys | play | key W|A|S|D SECONDS | swipe DX DY | back | wait SECONDS | quit";
+    private const string Usage = "commands: left | right | rand | name [TEXT] | sys | play | key W|A|S|D SECONDS | swipe DX DY | back | wait SECONDS | quit";
 
     public static void Main()
     {
@@ -50,7 +50,7 @@ public static class Program
             case "rand": s.menu.clickRandName(); break;
             case "sys": s.menu.clickSys(); break;
             case "play": s.menu.clickGame(); break;
-            case "name" when args.Length > 0:
+            case "name":
                 s.nameField.text = args;
                 s.nameField.onEndEdit.Invoke(args);
                 break;
