@@ -134,7 +134,7 @@ public class CityView : MonoBehaviour
 	/// Spawns a role at a random free cell and takes that cell out of the route targets.
 	/// </summary>
 	public void addRole(){
-		int ind=(int)(Random.value*m_InitPos.Count);
+		int ind=Random.Range(0,m_InitPos.Count);
 		AStarNode an=m_InitPos[ind];
 		m_EmpPos.Remove(m_InitPos[ind]);
 		GameObject builder=(GameObject)Instantiate(ResourcesLoad.Load("Prefab/computerobj"))as GameObject;
@@ -146,7 +146,7 @@ public class CityView : MonoBehaviour
 	IEnumerator acallBack() {
 		yield return null;
 		int tmpMax=m_EmpPos.Count;
-		int tmpInd=(int)(Random.value*tmpMax);
+		int tmpInd=Random.Range(0,tmpMax);
 		AStarNode tmpAStarNode=m_EmpPos[tmpInd];
 		List<AStarNode> tmpList=m_AStarController.PeopleGoToWithNode(new Vector3(0,0,0), tmpAStarNode.pos);
 	}
@@ -158,7 +158,7 @@ public class CityView : MonoBehaviour
 	public List<AStarNode> getPathByPos(Vector3 pos){
 		List<AStarNode> tempList=null;
 			int tmpMax=m_EmpPos.Count;
-			int tmpInd=(int)(Random.value*tmpMax);
+			int tmpInd=Random.Range(0,tmpMax);
 			AStarNode tmpAStarNode=m_EmpPos[tmpInd];
 			tempList=m_AStarController.PeopleGoToWithNode(pos, tmpAStarNode.pos);
 		List<AStarNode> temp1=new List<AStarNode>();

@@ -94,9 +94,8 @@ public class GameManager : Singleton<GameManager>
     public string getRandName()
     {
         string name = "火柴人";
-        // Random.value is scaled by the list length to pick an index. For example, 0.5 with 10
-        // names gives index 5.
-        int ind = (int)(UnityEngine.Random.value * AppConst.Nk_name.Length);
+        // Picks an index from 0 up to, not including, the list length.
+        int ind = UnityEngine.Random.Range(0, AppConst.Nk_name.Length);
         name = AppConst.Nk_name [ind];
         return name;
     }

@@ -17,8 +17,8 @@ public class InputCallBack : MonoBehaviour {
 
     public void End_Value(string inp)
     {
-        IllegalWordDetection.Filter(inp, "*");
-        // The name is stored exactly as passed in when editing ends.
+        // Banned words are masked before the name is stored.
+        inp = IllegalWordDetection.Filter(inp, "*");
         Util.Singleton<GameManager>.Instance.m_UserInfo.UserName = inp;
     }
 }

@@ -168,9 +168,7 @@ public class MainGame : MonoBehaviour
 
         for (int i = 0; i < m_computerplayer.Count; i++)
         {
-            // Random.value can return 1.0, which would make sind equal to Count and index past the
-            // end.
-            int sind = (int)(Random.value * catchList.Count);
+            int sind = Random.Range(0, catchList.Count);
             m_computerplayer[i].GetComponent<PlayerView>().m_playerColorInd = catchList[sind];
             catchList.Remove(catchList[sind]);
             m_computerplayer[i].GetComponent<PlayerView>().changeColor(m_computerplayer[i].GetComponent<PlayerView>().m_playerColorInd);
@@ -391,13 +389,11 @@ public class MainGame : MonoBehaviour
                     m_comPlayerLogoView[i].gameObject.SetActive(true);
                     if (vor3.y < 0)
                     {
-                        // Screen y grows upward but this corner uses m_height - 100 for y below
-                        // zero, mirroring the top and bottom edges.
-                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(100, m_height - 100, 0) + m_offset;
+                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(100, 100, 0) + m_offset;
                     }
                     else if (vor3.y > m_height)
                     {
-                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(100, 100, 0) + m_offset;
+                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(100, m_height - 100, 0) + m_offset;
                     }
                     else
                     {
@@ -410,11 +406,11 @@ public class MainGame : MonoBehaviour
                     m_comPlayerLogoView[i].gameObject.SetActive(true);
                     if (vor3.y < 0)
                     {
-                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(m_width - 100, m_height - 100, 0) + m_offset;
+                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(m_width - 100, 100, 0) + m_offset;
                     }
                     else if (vor3.y > m_height)
                     {
-                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(m_width - 100, 100, 0) + m_offset;
+                        m_comPlayerLogoView[i].transform.localPosition = new Vector3(m_width - 100, m_height - 100, 0) + m_offset;
                     }
                     else
                     {

@@ -56,6 +56,8 @@ public class MenuTests
         Assert.Equal("火柴人", User.UserName);
         s.nameField.onEndEdit.Invoke("Zed");
         Assert.Equal("Zed", User.UserName);
+        s.nameField.onEndEdit.Invoke("shitZed");
+        Assert.Equal("****Zed", User.UserName);
 
         User.UserName = "";
         Util.Singleton<GameManager>.Instance.OnPause();

@@ -90,8 +90,11 @@ namespace UnityEngine
     {
         private static System.Random s_random = new System.Random();
 
-        /// <summary>From 0 up to, not including, 1.</summary>
+        /// <summary>From 0 to 1; the cast to float can round up to 1, as the engine's value includes 1.</summary>
         public static float value => (float)s_random.NextDouble();
+
+        /// <summary>From min up to, not including, max.</summary>
+        public static int Range(int min, int max) => s_random.Next(min, max);
 
         public static void InitState(int seed)
         {
