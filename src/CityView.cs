@@ -137,7 +137,7 @@ public class CityView : MonoBehaviour
 		int ind=Random.Range(0,m_InitPos.Count);
 		AStarNode an=m_InitPos[ind];
 		m_EmpPos.Remove(m_InitPos[ind]);
-		GameObject builder=(GameObject)Instantiate(ResourcesLoad.Load("Prefab/computerobj"))as GameObject;
+		GameObject builder=(GameObject)Instantiate(ResourcesLoad.Load("Prefab/computerobj"));
 		builder.transform.SetParent(m_roleBg);
 		builder.transform.position=new Vector3(an.pos.x,0,an.pos.z);
 		builder.transform.localScale=Vector3.one;

@@ -46,7 +46,7 @@ public class ComPlayerLogoView : MonoBehaviour
 			return;
 		}
 		// Example: (1,0,1) gives 45, which the final else turns into -45.
-		float tempJD=Mathf.Atan(jd.x/jd.z)*180/3.1415926f;
+		float tempJD=Mathf.Atan(jd.x/jd.z)*180/Mathf.PI;
 		if(tempJD<0){
 			tempJD=-tempJD;
 		}

@@ -142,7 +142,7 @@ public	void setVelocity(Vector3 sv){
 			transform.localRotation = Quaternion.Euler(new Vector3(0,-90,0));
 			return;
 		}
-		float tempJD=Mathf.Atan(sv.x/sv.z)*180/3.1415926f;
+		float tempJD=Mathf.Atan(sv.x/sv.z)*180/Mathf.PI;
 		if(tempJD<0){
 			tempJD=-tempJD;
 		}
@@ -246,7 +246,7 @@ public	void setVelocity(Vector3 sv){
 			// Same split as in delMovePath but scaled by 6. Example: offset (3,4) gives 2.16 and
 			// 3.84.
 			float tempX1=(position.x*position.x)/(position.x*position.x+position.z*position.z)*6f;
-			float tempZ1=(position.z*position.z)/(position.x*position.x+position.z*position.z)*6f;;
+			float tempZ1=(position.z*position.z)/(position.x*position.x+position.z*position.z)*6f;
 			int tempIX=1;
 			int tempIZ=1;
 			if(position.x<0){

@@ -93,11 +93,9 @@ public class GameManager : Singleton<GameManager>
     }
     public string getRandName()
     {
-        string name = "火柴人";
         // Picks an index from 0 up to, not including, the list length.
         int ind = UnityEngine.Random.Range(0, AppConst.Nk_name.Length);
-        name = AppConst.Nk_name [ind];
-        return name;
+        return AppConst.Nk_name [ind];
     }
 
 

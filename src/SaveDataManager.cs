@@ -35,7 +35,7 @@ public class SaveDataManager : Singleton<SaveDataManager>
     public void SaveDate()
     {
         string jsonString = JsonUtility.ToJson(m_Data);
-        LocalDataManager.Instance.setStringValue(LocalDataDefine.LOCAL_KEY_USER_SAVEDATA, JsonUtility.ToJson(m_Data));
+        LocalDataManager.Instance.setStringValue(LocalDataDefine.LOCAL_KEY_USER_SAVEDATA, jsonString);
     }
 
     public UserInfo getUserInfo()
