@@ -100,8 +100,8 @@ public class CityView : MonoBehaviour
 	}
 
 	private void addBuildObj(){
-		Transform[] tempTransfroms=GetComponentsInChildren<Transform>();
-		foreach(Transform one_obj in tempTransfroms){
+		Transform[] tempTransforms=GetComponentsInChildren<Transform>();
+		foreach(Transform one_obj in tempTransforms){
 			// Buildings go into m_builds and so block grid cells. Walls get the same components,
 			// but they are not added there and do not block cells.
 			if(one_obj.gameObject.tag.Equals("Building")){

@@ -33,7 +33,7 @@ public class ComputerView : MonoBehaviour
 	void Start ()
 	{
 		m_movePath=new List<AStarNode>();
-		addCumpter();
+		addComputer();
 		// changeV drives all movement, every 0.3 s after a 1 s delay.
 		InvokeRepeating("changeV",1,0.3f);
 		doWalk();
@@ -277,7 +277,7 @@ public	void setVelocity(Vector3 sv){
 	{
 		
 	}
-	public void addCumpter(){
+	public void addComputer(){
 
 	}
 

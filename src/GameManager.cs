@@ -16,7 +16,7 @@ public class GameManager : Singleton<GameManager>
         Singleton<SaveDataManager>.Instance.ReadData();
         m_UserInfo = Singleton<SaveDataManager>.Instance.getUserInfo();
         // An empty name gets a random one from AppConst.Nk_name. It is written to storage when
-        // OnPause calls SaveDate.
+        // OnPause calls SaveData.
         if (m_UserInfo.UserName.Length <= 0)
         {      
             m_UserInfo.UserName = getRandName();
@@ -63,7 +63,7 @@ public class GameManager : Singleton<GameManager>
     }
     public void OnPause()
     {
-        Singleton<SaveDataManager>.Instance.SaveDate();
+        Singleton<SaveDataManager>.Instance.SaveData();
     }
     public void OnResume()
     {

@@ -18,11 +18,11 @@ public class NetworkMsgManager : MonoBehaviour
     /// <summary>
     /// Socket sends, drained only while NetManager reports a connection.
     /// </summary>
-    private List<RequestMsgBase> m_listSedMsg = new List<RequestMsgBase>();
+    private List<RequestMsgBase> m_listSendMsg = new List<RequestMsgBase>();
     /// <summary>
     /// HTTP sends, drained only while there is no socket connection.
     /// </summary>
-    private List<RequestMsgBase> m_listHttpSedMsg = new List<RequestMsgBase>();
+    private List<RequestMsgBase> m_listHttpSendMsg = new List<RequestMsgBase>();
     private List<ResponseMsgBase> m_listRecMsg = new List<ResponseMsgBase>();
 
     /// <summary>
@@ -127,7 +127,7 @@ public class NetworkMsgManager : MonoBehaviour
         loop = 0;
         if (Singleton<NetManager>.Instance.IsConnected())
         {
-            while (m_listSedMsg.Count > 0)
+            while (m_listSendMsg.Count > 0)
             {
                 loop++;
                 if (loop >= 20)
@@ -136,9 +136,9 @@ public class NetworkMsgManager : MonoBehaviour
                 }
                 try
                 {
-                    if (m_listSedMsg[0] != null)
+                    if (m_listSendMsg[0] != null)
                     {
-                        ParseRequest(m_listSedMsg[0]);
+                        ParseRequest(m_listSendMsg[0]);
                     }
                     else
                     {
@@ -147,15 +147,15 @@ public class NetworkMsgManager : MonoBehaviour
                 }
                 catch (System.Exception)
                 {
-                    Debug.LogError("ParseRequest error" + m_listSedMsg[0].getActionId());
+                    Debug.LogError("ParseRequest error" + m_listSendMsg[0].getActionId());
                 }
-                m_listSedMsg.RemoveAt(0);
+                m_listSendMsg.RemoveAt(0);
             }
         }
         else
         {
             //http
-            while (m_listHttpSedMsg.Count > 0)
+            while (m_listHttpSendMsg.Count > 0)
             {
                 loop++;
                 if (loop >= 20)
@@ -164,9 +164,9 @@ public class NetworkMsgManager : MonoBehaviour
                 }
                 try
                 {
-                    if (m_listHttpSedMsg[0] != null)
+                    if (m_listHttpSendMsg[0] != null)
                     {
-                        ParseRequest(m_listHttpSedMsg[0]);
+                        ParseRequest(m_listHttpSendMsg[0]);
                     }
                     else
                     {
@@ -175,17 +175,17 @@ public class NetworkMsgManager : MonoBehaviour
                 }
                 catch (System.Exception)
                 {
-                    Debug.LogError("ParseRequest error" + m_listHttpSedMsg[0].getActionId());
+                    Debug.LogError("ParseRequest error" + m_listHttpSendMsg[0].getActionId());
                 }
-                m_listHttpSedMsg.RemoveAt(0);
+                m_listHttpSendMsg.RemoveAt(0);
             }
         }
     }
     public void clear()
     {
         m_listRecMsg.Clear();
-        m_listSedMsg.Clear();
-        m_listHttpSedMsg.Clear();
+        m_listSendMsg.Clear();
+        m_listHttpSendMsg.Clear();
     }
     public void DistributedResponse(ResponseMsgBase msgBase)
     {
@@ -220,11 +220,11 @@ public class NetworkMsgManager : MonoBehaviour
         // The request type picks the queue, and so which connection state sends it.
         if (requestBase.getType() == RequestMsgBase.HTTP_REQUEST_ACTION)
         {
-            m_listHttpSedMsg.Add(requestBase);
+            m_listHttpSendMsg.Add(requestBase);
         }
         else
         {
-            m_listSedMsg.Add(requestBase);
+            m_listSendMsg.Add(requestBase);
         }
     }
     /// <summary>

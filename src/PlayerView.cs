@@ -74,11 +74,11 @@ public class PlayerView : MonoBehaviour
         m_isStartRun = false;
     }
 
-    public void addCom(ComputerView compter)
+    public void addCom(ComputerView computer)
     {
-        if (!m_comLists.Contains(compter))
+        if (!m_comLists.Contains(computer))
         {
-            m_comLists.Add(compter);
+            m_comLists.Add(computer);
         }
     }
 

@@ -52,7 +52,7 @@ public class ReDataCityView : MonoBehaviour
 
 	/// <summary>
 	/// Builds the pathfinding grid from this object's BoxCollider bounds, so that collider must
-	/// exist. For example, a 100 x 60 area with unit size 2 gives width 50 and heigth 30.
+	/// exist. For example, a 100 x 60 area with unit size 2 gives width 50 and height 30.
 	/// </summary>
 	public void InitMapData(){
 		BoxCollider b = transform.GetComponent<BoxCollider>();
@@ -64,15 +64,15 @@ public class ReDataCityView : MonoBehaviour
 
 		Vector3 unitSize = AppConst.mapUnitSize;
 		int width = (int)(sizeX/unitSize.x);
-		int heigth = (int)(sizeZ/unitSize.z);
+		int height = (int)(sizeZ/unitSize.z);
 
-		AStarMAP map = new AStarMAP(width,heigth,new Vector3(minX,0,minZ),new Vector3(sizeX,0,sizeZ),unitSize);
+		AStarMAP map = new AStarMAP(width,height,new Vector3(minX,0,minZ),new Vector3(sizeX,0,sizeZ),unitSize);
 
-		m_list = new Transform[heigth,width];
+		m_list = new Transform[height,width];
 
-		// Cells on the border (i==0, j==0, j==width-1, i==heigth-1) are always obstacles, and each
+		// Cells on the border (i==0, j==0, j==width-1, i==height-1) are always obstacles, and each
 		// cell gets a flog1 marker if blocked or flog0 if free.
-		for(int i=0 ; i<heigth ; i++){
+		for(int i=0 ; i<height ; i++){
 			for(int j=0 ; j<width ; j++){
 				Vector3 v3 = new Vector3(minX + unitSize.x*j,0,minZ + unitSize.z*i);
 				Bounds bs = new Bounds(v3,unitSize);
@@ -85,7 +85,7 @@ public class ReDataCityView : MonoBehaviour
 
 					}
 				}
-				if(isObstacle || i == 0 || j==0 || j==width-1 || i==heigth-1){
+				if(isObstacle || i == 0 || j==0 || j==width-1 || i==height-1){
 					GameObject	go = Instantiate(ResourcesLoad.Load("Prefab/flog1")) as GameObject;
 					go.transform.SetParent(transform);
 					go.transform.localScale = Vector3.one * 2;

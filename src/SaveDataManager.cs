@@ -32,7 +32,7 @@ public class SaveDataManager : Singleton<SaveDataManager>
     /// <summary>
     /// Writes the whole profile as JSON under one local key.
     /// </summary>
-    public void SaveDate()
+    public void SaveData()
     {
         string jsonString = JsonUtility.ToJson(m_Data);
         LocalDataManager.Instance.setStringValue(LocalDataDefine.LOCAL_KEY_USER_SAVEDATA, jsonString);
