@@ -44,10 +44,9 @@ public class CameraFlow : MonoBehaviour {
         {
             if(moveOffset < moveOffsetMax)
             {
-                float num = 0.03f;
-                moveOffset += num;
-                // When a target is followed, line 43 resets the position first, so this is a
-                // backward shift of moveOffset. Without a target the shifts add up: 0.03, 0.06,
+                moveOffset += 0.03f;
+                // When a target is followed, the follow above resets the position first, so this is
+                // a backward shift of moveOffset. Without a target the shifts add up: 0.03, 0.06,
                 // 0.09 gives 0.18 after three frames.
                 transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - moveOffset);
             }
