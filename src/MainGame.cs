@@ -464,8 +464,7 @@ public class MainGame : MonoBehaviour
 
     public void onTouchEnter()
     {
-        Vector3 endPos = Input.mousePosition;
-        m_touchSPos = endPos;
+        m_touchSPos = Input.mousePosition;
     }
 
     public void onTouchMove()
