@@ -39,8 +39,6 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             s_time += seconds;
-            Time.time = (float)s_time;
-            Time.deltaTime = seconds;
             Time.frameCount++;
             // Objects made by a Start get theirs in the same frame.
             for (bool started = true; started;)
@@ -77,7 +75,6 @@ namespace UnityEngine
             s_destroy.Clear();
             s_touching.Clear();
             s_time = 0;
-            Time.time = 0;
             Time.frameCount = 0;
             Input.Clear();
             Resources.s_assets.Clear();
