@@ -109,8 +109,9 @@ namespace UnityEngine
             {
                 foreach (GameObject go in Host.s_objects)
                 {
-                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() != null)
-                        return go.GetComponent<Camera>();
+                    Camera camera = go.tag == "MainCamera" && go.activeInHierarchy ? go.GetComponent<Camera>() : null;
+                    if (camera != null)
+                        return camera;
                 }
                 return null;
             }
